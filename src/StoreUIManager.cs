@@ -241,11 +241,13 @@ public class StoreUIManager : MonoBehaviour {
 		return false;
 	}
 	/// <summary>
-	/// Only logs the product ID.
+	/// Logs the product ID and asks AdsManager to buy it; OnPurchasedInapp receives the result.
 	/// </summary>
 	public void buyFromInapp(string id)
 	{
 		Debug.Log("Inapp by "+id);
+		AdsManager.itemPurchasedCallBack += OnPurchasedInapp;
+		AdsManager.Instance.BuyProduct(id);
 	}
 	/// <summary>
 	/// Unsubscribes itself first, so each subscription receives a single result and must be added

@@ -99,6 +99,19 @@ namespace lansaLor.Ads
 
         public delegate void OnItemPurchase(bool _resultOfPurchase, string _productID);
         public static event OnItemPurchase itemPurchasedCallBack;
+        /// <summary>
+        /// Pays for the product through the SDK; the result raises itemPurchasedCallBack.
+        /// </summary>
+        public void BuyProduct(string _productID)
+        {
+            LorroFenAdManager.Instance.Pay(_productID, _productID, string.Empty, 0, result =>
+            {
+                if (itemPurchasedCallBack != null)
+                {
+                    itemPurchasedCallBack(result.StartsWith("succ"), _productID);
+                }
+            });
+        }
         // Static singleton property
         public static AdsManager Instance
         {
