@@ -106,7 +106,7 @@ public class GunDataManager : MonoBehaviour {
 		// The weapon starts with an empty clip and b rounds in reserve.
 		Weapons.weaponOrder [weaponID].GetComponent<WeaponBehavior> ().bulletsLeft = 0; 
 		Weapons.weaponOrder [weaponID].GetComponent<WeaponBehavior> ().ammo = bullets; 
-		this.CancelInvoke ("setWeaponobj");
+		this.CancelInvoke ("setWwaponobj");
 	}
 	/// <summary>
 	/// Applies each PlayerPrefs unlock flag (1 = owned) to fixed weaponOrder slots: 3 Shotgun, 4
