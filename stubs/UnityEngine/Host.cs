@@ -153,14 +153,14 @@ namespace StandIn
 			EndOfFrame();
 		}
 
-		/// <summary>The enabled components of type T on the active objects of the loaded scenes, in creation order.</summary>
+		/// <summary>The components of type T on the active objects of the loaded scenes, in creation order.</summary>
 		internal static List<T> Live<T>()
 		{
 			List<T> found = new List<T>();
 			foreach (GameObject go in objects.ToArray())
 				if (go.inScene && go.activeInHierarchy)
 					foreach (Component c in go.components.ToArray())
-						if (c is T item && !(c is Behaviour b && !b.enabled))
+						if (c is T item)
 							found.Add(item);
 			return found;
 		}

@@ -289,7 +289,6 @@ namespace UnityEngine
 		public string tag
 		{
 			get { return owner.tag; }
-			set { owner.tag = value; }
 		}
 
 		public override string name
@@ -303,22 +302,11 @@ namespace UnityEngine
 			return owner.GetComponent<T>();
 		}
 
-		public T GetComponentInParent<T>()
-		{
-			return owner.GetComponentInParent<T>();
-		}
-
-		public T[] GetComponentsInChildren<T>()
-		{
-			return owner.GetComponentsInChildren<T>();
-		}
 	}
 
 	public class Behaviour : Component
 	{
 		[NonSerialized] internal bool awoken, started;
-
-		public bool enabled = true;
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -386,7 +374,6 @@ namespace UnityEngine
 		public Transform parent
 		{
 			get { return parentTransform; }
-			set { SetParent(value, true); }
 		}
 
 		public Transform root

@@ -71,7 +71,6 @@ namespace UnityEngine
 
 	public enum ForceMode
 	{
-		Force = 0,
 		Impulse = 1,
 	}
 
@@ -80,9 +79,10 @@ namespace UnityEngine
 		public float mass = 1f;
 		public Vector3 velocity;
 
+		/// <summary>An impulse: force / mass is added to the velocity.</summary>
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
-			velocity += mode == ForceMode.Impulse ? force / mass : force / mass * Time.fixedDeltaTime;
+			velocity += force / mass;
 		}
 	}
 
@@ -142,7 +142,6 @@ namespace UnityEngine.AI
 		public Vector3 destination
 		{
 			get { return hasDestination ? target : transform.position; }
-			set { SetDestination(value); }
 		}
 
 		public float remainingDistance
