@@ -38,8 +38,9 @@ public static class Scenes
 
 	static Button Press(string name, Transform parent)
 	{
-		Make(name, parent).AddComponent<Image>();
-		return parent.GetChild(parent.childCount - 1).gameObject.AddComponent<Button>();
+		GameObject go = Make(name, parent);
+		go.AddComponent<Image>();
+		return go.AddComponent<Button>();
 	}
 
 	static CanvasGroup Group(string name, Transform parent)

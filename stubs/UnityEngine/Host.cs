@@ -141,7 +141,7 @@ namespace StandIn
 			}
 			Time.deltaTime = seconds * Time.timeScale;
 			foreach (Behaviour b in Live<Behaviour>())
-				if (b.started && b.gameObject.activeInHierarchy && !b.destroyed)
+				if (b.started && b.gameObject.activeInHierarchy)
 					Call(b, "Update");
 			foreach (Invocation i in invokes.ToArray())
 				if (Time.time >= i.time && invokes.Remove(i) && i.owner)

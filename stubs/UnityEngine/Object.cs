@@ -205,8 +205,7 @@ namespace UnityEngine
 
 		public Component AddComponent(Type componentType)
 		{
-			Component c = Add(componentType, true);
-			return c;
+			return Add(componentType, true);
 		}
 
 		internal Component Add(Type componentType, bool awake)
