@@ -131,8 +131,11 @@ public class TerroristAI : MonoBehaviour {
             agent.acceleration = 8.0f;
             agent.Resume();
         }
-        Quaternion lookOnLook = Quaternion.LookRotation(agent.desiredVelocity);
-        model.transform.rotation = Quaternion.Slerp(model.transform.rotation, lookOnLook, Time.deltaTime * speedOfchange * 2.0f);
+        if (agent.desiredVelocity != Vector3.zero)
+        {
+            Quaternion lookOnLook = Quaternion.LookRotation(agent.desiredVelocity);
+            model.transform.rotation = Quaternion.Slerp(model.transform.rotation, lookOnLook, Time.deltaTime * speedOfchange * 2.0f);
+        }
     }
     /// <summary>
     /// This is the run counterpart of doWalk, with StateID easing toward 2 at runSpeed.
@@ -147,8 +150,11 @@ public class TerroristAI : MonoBehaviour {
             agent.acceleration = 8.0f;
             agent.Resume();
         }
-        Quaternion lookOnLook = Quaternion.LookRotation(agent.desiredVelocity);
-        model.transform.rotation = Quaternion.Slerp(model.transform.rotation, lookOnLook, Time.deltaTime * speedOfchange * 2.0f);
+        if (agent.desiredVelocity != Vector3.zero)
+        {
+            Quaternion lookOnLook = Quaternion.LookRotation(agent.desiredVelocity);
+            model.transform.rotation = Quaternion.Slerp(model.transform.rotation, lookOnLook, Time.deltaTime * speedOfchange * 2.0f);
+        }
     }
 
     /// <summary>
@@ -162,6 +168,8 @@ public class TerroristAI : MonoBehaviour {
             // The aim point is 0.5 units above the player's pivot. The ray reaches 100 units, and
             // damage lands only if the first collider hit is tagged Player.
             Vector3 dir = (PlayerTarget.position + new Vector3(0.0f, 0.5f, 0.0f)) - muzzle.transform.position;
+            // The flash shows only on the tick that fires, also when the ray misses the player.
+            muzzle.SetActive(false);
             if (Physics.Raycast(muzzle.transform.position, dir, out OnHit, 100.0f))
             {
                 if (OnHit.collider.tag == "Player")

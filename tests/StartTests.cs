@@ -27,6 +27,16 @@ public class StartTests : GameTest
 	}
 
 	[Fact]
+	public void SplashWithoutAdsManagerStartsWithoutError()
+	{
+		Host.Register("NoAds", () => new GameObject("InitializingAds").AddComponent<InitializingAds>());
+		Host.Load("NoAds");
+		Host.Run(2.1f);
+		Assert.Empty(Host.Errors);
+		Assert.Equal("NoAds", Host.Scene);
+	}
+
+	[Fact]
 	public void PlayGameShowsTheLoadingScreenWhichLoadsTheLevel()
 	{
 		StartGame();

@@ -11,8 +11,11 @@ namespace lansaLor.Ads
         void Start()
         {
             // Runs before LoadNext so showLoading has a canvas to parent the loading prefab to.
-            AdsManager.Instance.setCanvasParent(CanvasObjRef);
-            AdsManager.Instance.xyz("Hello world! - InitializingAds");
+            if (AdsManager.Instance)
+            {
+                AdsManager.Instance.setCanvasParent(CanvasObjRef);
+                AdsManager.Instance.xyz("Hello world! - InitializingAds");
+            }
             // Waits two seconds before starting the loading screen; the method name is passed as a
             // string, so renaming LoadNext stops this.
             Invoke("LoadNext", 2);
