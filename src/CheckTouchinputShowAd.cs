@@ -9,7 +9,7 @@ public class CheckTouchinputShowAd : MonoBehaviour
 
 	private float _curCheckTime;
 
-    private bool istrue;
+    private bool backPressedOnce;
 	// Use this for initialization
 	void Start ()
 	{
@@ -56,15 +56,15 @@ public class CheckTouchinputShowAd : MonoBehaviour
             // The first press only shows a toast; the second press opens the exit dialog and
             // re-arms the toast. The flag never times out, so the two presses may be any time
             // apart.
-            if (!istrue)
+            if (!backPressedOnce)
             {
                 LorroFenAdManager.Instance.ShowToast("再按一次退出游戏");
-                istrue = true;
+                backPressedOnce = true;
             }
-            else if (istrue)
+            else if (backPressedOnce)
             {
                 LorroFenAdManager.Instance.ShowExit();
-                istrue = false;
+                backPressedOnce = false;
             }
         }
     }

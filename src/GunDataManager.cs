@@ -85,7 +85,7 @@ public class GunDataManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Stores the weapon index and reserve ammo. They are applied 1 second later in setWwaponobj.
+	/// Stores the weapon index and reserve ammo. They are applied 1 second later in setWeaponObj.
 	/// </summary>
 	public void setWeapon(int wID, int b)
 	{
@@ -94,9 +94,9 @@ public class GunDataManager : MonoBehaviour {
 		print (weaponID + "   " + b);
 		if (Weapons == null)
 			Weapons = FindObjectOfType<PlayerWeapons>();
-		this.Invoke ("setWwaponobj", 1.0f);
+		this.Invoke ("setWeaponObj", 1.0f);
 	}
-	private void setWwaponobj()
+	private void setWeaponObj()
 	{
 		
 		Weapons.weaponOrder [weaponID].GetComponent<WeaponBehavior> ().haveWeapon = true;
@@ -106,7 +106,7 @@ public class GunDataManager : MonoBehaviour {
 		// The weapon starts with an empty clip and b rounds in reserve.
 		Weapons.weaponOrder [weaponID].GetComponent<WeaponBehavior> ().bulletsLeft = 0; 
 		Weapons.weaponOrder [weaponID].GetComponent<WeaponBehavior> ().ammo = bullets; 
-		this.CancelInvoke ("setWwaponobj");
+		this.CancelInvoke ("setWeaponObj");
 	}
 	/// <summary>
 	/// Applies each PlayerPrefs unlock flag (1 = owned) to fixed weaponOrder slots: 3 Shotgun, 4

@@ -10,7 +10,7 @@ public class LorroFenAdManager : MonoBehaviour
 	/// <summary>
 	/// Created lazily on first access instead of from a scene object.
 	/// </summary>
-	static LorroFenAdManager _instace;
+	static LorroFenAdManager _instance;
 
 	/// <summary>
 	/// 加锁同步
@@ -18,9 +18,9 @@ public class LorroFenAdManager : MonoBehaviour
 	private static readonly object _lock = new object();
 
 	/// <summary>
-	/// 返回键
+	/// 切到后台
 	/// </summary>
-	private static bool Swithin = false;
+	private static bool wentToBackground = false;
 
 	/// <summary>
 	/// Instance
@@ -31,18 +31,18 @@ public class LorroFenAdManager : MonoBehaviour
 		{
 			// The null check is done only once, outside the lock, so two threads could each create
 			// a GameObject; in practice access comes from the Unity main thread.
-			if (_instace == null)
+			if (_instance == null)
 			{
 				lock (_lock)
 				{
 					// AddComponent runs Awake on this new object, but it lives on a fresh
 					// GameObject marked DontDestroyOnLoad, so it survives scene changes.
 					GameObject go = new GameObject("(SingleTon)LorroFenAdManager");
-					_instace = go.AddComponent(typeof(LorroFenAdManager)) as LorroFenAdManager;
+					_instance = go.AddComponent(typeof(LorroFenAdManager)) as LorroFenAdManager;
 					DontDestroyOnLoad(go);
 				}
 			}
-			return _instace;
+			return _instance;
 		}
 	}
 	#endregion
@@ -57,15 +57,15 @@ public class LorroFenAdManager : MonoBehaviour
 		// Losing focus marks that the app went to the background.
 		if (!focus)
 		{
-			Swithin = true;
+			wentToBackground = true;
 		}
 
 		// On the next regain of focus, one "switchin" interstitial is requested and the flag is
 		// cleared, so repeated focus events without a loss in between request nothing.
-		if (Swithin == true && focus == true)
+		if (wentToBackground == true && focus == true)
 		{
 			ShowInterstitial("switchin");
-			Swithin = false;
+			wentToBackground = false;
 		}
 	}
 	#endregion

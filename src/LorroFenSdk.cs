@@ -113,7 +113,7 @@ public class LorroFenSdk : ILorroFenSdk
     public bool enable { get; set; }
     
 
-    public void CallMethod(string name, params object[] agrus)
+    public void CallMethod(string name, params object[] args)
     {
         // The global switch is checked first, so when it is off no native call or log happens on
         // any platform.
@@ -131,16 +131,16 @@ public class LorroFenSdk : ILorroFenSdk
 
             // A call with no arguments goes through the name-only overload, not an empty argument
             // array.
-            if (agrus.Length == 0)
+            if (args.Length == 0)
             {                    
                 _aJavaObject.Call(name);
             }
             else
             {                    
-                _aJavaObject.Call(name, agrus);
+                _aJavaObject.Call(name, args);
             }
             // Concatenating the array logs its type name, not the argument values.
-            Debug.Log("Call java method : " + name + " , agrus : " + agrus);
+            Debug.Log("Call java method : " + name + " , args : " + args);
         }
     }
 
@@ -148,7 +148,7 @@ public class LorroFenSdk : ILorroFenSdk
     /// When disabled, off Android, or without an activity, returns default(T): false for bool, 0
     /// for int, so callers get "no ad" or "switch off".
     /// </summary>
-    public T CallMethod<T>(string name, params object[] agrus)
+    public T CallMethod<T>(string name, params object[] args)
     {
         if (!LorroFenSdkManager.ENABLE)
             return default(T);
@@ -160,9 +160,9 @@ public class LorroFenSdk : ILorroFenSdk
                 Debug.LogError("android java object is null, current platform : " + Application.platform);
                 return default(T);
             }
-            Debug.Log("Call java method : " + name + " , agrus : " + agrus);
+            Debug.Log("Call java method : " + name + " , args : " + args);
             // T must be a type the JNI bridge can return; int and bool are used here.
-            return _aJavaObject.Call<T>(name, agrus);
+            return _aJavaObject.Call<T>(name, args);
         }
         return default(T);
     }
@@ -279,9 +279,8 @@ public class LorroFenSdk : ILorroFenSdk
     }
 
     //测试环境
-    public bool IsTestEvn()
+    public bool IsTestEnv()
     {
-        // The C# name is spelled IsTestEvn but the Java method called is IsTestEnv.
         return CallMethod<bool>("IsTestEnv");
     }
 

@@ -21,7 +21,7 @@ public class LorroFenSdkManager
 	public static int INTERSECT_CUSTOM_PAUSE = 4;
 	public static int INTERSECT_CUSTOM_ENDLEVEL = 5;
 	//单例
-	private static LorroFenSdkManager _instace = null;
+	private static LorroFenSdkManager _instance = null;
 	//遗存当前sdk对象
 	private ILorroFenSdk _curLorroFenSdk;
 
@@ -50,22 +50,22 @@ public class LorroFenSdkManager
 	{
 		get
 		{
-			if (_instace == null)
+			if (_instance == null)
 			{
 				lock (_lock)
 				{
 					// Checked again inside the lock so only one thread creates and initialises the
 					// instance.
-					if (_instace == null)
+					if (_instance == null)
 					{
-						_instace = new LorroFenSdkManager();
+						_instance = new LorroFenSdkManager();
 						// Init runs under the lock and creates GameObjects, so the first access
 						// must come from the Unity main thread.
-						_instace.Init();
+						_instance.Init();
 					}
 				}
 			}
-			return _instace;
+			return _instance;
 		}
 	}
 
@@ -127,27 +127,27 @@ public class LorroFenSdkManager
 		}
 	}
 
-	public void InvokePayCallback(string productID)
+	public void InvokePayCallback(string result)
 	{
 		if (_onPayCallBack != null)
 		{
-			_onPayCallBack(productID);
+			_onPayCallBack(result);
 		}
 	}
 
-	public void InvokeCheckPayCallback(string productID)
+	public void InvokeCheckPayCallback(string result)
 	{
 		if (_onCheckPayCallBack != null)
 		{
-			_onCheckPayCallBack(productID);
+			_onCheckPayCallBack(result);
 		}
 	}
 
-	public void InvokeRedeemCallback(string productID)
+	public void InvokeRedeemCallback(string result)
 	{
 		if (_onUseRedemptionCodeCallBack != null)
 		{
-			_onUseRedemptionCodeCallBack(productID);
+			_onUseRedemptionCodeCallBack(result);
 		}
 	}
 

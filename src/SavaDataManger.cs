@@ -14,6 +14,6 @@ public static class SavaDataManger
     /// Shared static date fields.
     /// </summary>
     public static int Year;
-    public static int Mouth;
+    public static int Month;
     public static int Day;
 }

@@ -56,7 +56,7 @@ public class TerroristAI : MonoBehaviour {
     private bool CanFire;
     private string hit = string.Empty;
 
-    private RaycastHit OnHit;
+    private RaycastHit rayHit;
 
     public AudioClip FireSound;
 
@@ -133,8 +133,8 @@ public class TerroristAI : MonoBehaviour {
         }
         if (agent.desiredVelocity != Vector3.zero)
         {
-            Quaternion lookOnLook = Quaternion.LookRotation(agent.desiredVelocity);
-            model.transform.rotation = Quaternion.Slerp(model.transform.rotation, lookOnLook, Time.deltaTime * speedOfchange * 2.0f);
+            Quaternion lookRotation = Quaternion.LookRotation(agent.desiredVelocity);
+            model.transform.rotation = Quaternion.Slerp(model.transform.rotation, lookRotation, Time.deltaTime * speedOfchange * 2.0f);
         }
     }
     /// <summary>
@@ -152,8 +152,8 @@ public class TerroristAI : MonoBehaviour {
         }
         if (agent.desiredVelocity != Vector3.zero)
         {
-            Quaternion lookOnLook = Quaternion.LookRotation(agent.desiredVelocity);
-            model.transform.rotation = Quaternion.Slerp(model.transform.rotation, lookOnLook, Time.deltaTime * speedOfchange * 2.0f);
+            Quaternion lookRotation = Quaternion.LookRotation(agent.desiredVelocity);
+            model.transform.rotation = Quaternion.Slerp(model.transform.rotation, lookRotation, Time.deltaTime * speedOfchange * 2.0f);
         }
     }
 
@@ -170,9 +170,9 @@ public class TerroristAI : MonoBehaviour {
             Vector3 dir = (PlayerTarget.position + new Vector3(0.0f, 0.5f, 0.0f)) - muzzle.transform.position;
             // The flash shows only on the tick that fires, also when the ray misses the player.
             muzzle.SetActive(false);
-            if (Physics.Raycast(muzzle.transform.position, dir, out OnHit, 100.0f))
+            if (Physics.Raycast(muzzle.transform.position, dir, out rayHit, 100.0f))
             {
-                if (OnHit.collider.tag == "Player")
+                if (rayHit.collider.tag == "Player")
                 {
                     Debug.DrawRay(muzzle.transform.position, dir,Color.red);
                     // The counter adds the fixed step each physics tick. With FireRate 0.3 and a
@@ -238,8 +238,8 @@ public class TerroristAI : MonoBehaviour {
 
             // Flattening the direction keeps the model upright while it turns toward the player.
             direction.y = 0;
-            Quaternion lookOnLook = Quaternion.LookRotation(direction);
-            model.transform.rotation = Quaternion.Slerp(model.transform.rotation, lookOnLook, Time.deltaTime * speedOfchange * 2.0f);
+            Quaternion lookRotation = Quaternion.LookRotation(direction);
+            model.transform.rotation = Quaternion.Slerp(model.transform.rotation, lookRotation, Time.deltaTime * speedOfchange * 2.0f);
             if (agent.speed != 0)
             {
                 agent.speed = 0;
@@ -336,14 +336,14 @@ public class TerroristAI : MonoBehaviour {
         if (FindObjectOfType<Greyman.OffScreenIndicator>())
             FindObjectOfType<Greyman.OffScreenIndicator>().RemoveIndicator(transform);
         GameObject dead= Instantiate(DeadBody, model.transform.position, model.transform.rotation);
-         Transform [] rigdollObj=  dead.GetComponentsInChildren<Transform>();
-        foreach (Transform rigdoll in rigdollObj)
+         Transform [] ragdollParts=  dead.GetComponentsInChildren<Transform>();
+        foreach (Transform ragdollPart in ragdollParts)
         {
 
             // The impulse is divided by fixedDeltaTime times 100. With a 0.02 step the divisor is
             // 2, so a hitForce of 25 gives 12.5 times dir.
-            if (rigdoll.gameObject.GetComponent<Rigidbody>())
-                rigdoll.gameObject.GetComponent<Rigidbody>().AddForce(dir * hitForce / (Time.fixedDeltaTime * 100.0f), ForceMode.Impulse);
+            if (ragdollPart.gameObject.GetComponent<Rigidbody>())
+                ragdollPart.gameObject.GetComponent<Rigidbody>().AddForce(dir * hitForce / (Time.fixedDeltaTime * 100.0f), ForceMode.Impulse);
         }
 
         lansaLor.GameManager.instance.updateTerroristKills();

@@ -17,8 +17,8 @@ public abstract class GameTest : IDisposable
 	protected GameTest()
 	{
 		Host.Reset();
-		typeof(LorroFenSdkManager).GetField("_instace", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		typeof(LorroFenAdManager).GetField("Swithin", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		typeof(LorroFenSdkManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		typeof(LorroFenAdManager).GetField("wentToBackground", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		typeof(AdsManager).GetField("itemPurchasedCallBack", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		LorroFenSdkManager.ENABLE = true;
 		I2.Loc.LocalizationManager.CurrentLanguage = "English";

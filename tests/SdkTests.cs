@@ -97,7 +97,7 @@ public class SdkTests : GameTest
 		LorroFenSdk sdk = (LorroFenSdk)LorroFenSdkManager.Instance.CurLorroFenSdk;
 		ads.HideBanner();
 		ads.ShowToast("hi");
-		sdk.IsTestEvn();
+		sdk.IsTestEnv();
 		ads.ShowNative(1.5f, 2f, 0f, 10f, "main");
 		sdk.OnEvent("level", new Dictionary<string, string> { { "id", "3" }, { "mode", "hard" } });
 		sdk.OnEventValue("kill", new Dictionary<string, string> { { "gun", "ak47" } }, 5);

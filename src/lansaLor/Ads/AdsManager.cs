@@ -157,7 +157,7 @@ namespace lansaLor.Ads
         void Start()
         {
         }
-        public void xyz(string value)
+        public void logMessage(string value)
         {
             print(value);
         }

@@ -14,7 +14,7 @@ namespace lansaLor.Ads
             if (AdsManager.Instance)
             {
                 AdsManager.Instance.setCanvasParent(CanvasObjRef);
-                AdsManager.Instance.xyz("Hello world! - InitializingAds");
+                AdsManager.Instance.logMessage("Hello world! - InitializingAds");
             }
             // Waits two seconds before starting the loading screen; the method name is passed as a
             // string, so renaming LoadNext stops this.
