@@ -36,8 +36,7 @@ public class AbousAsPanel : MonoBehaviour
 	public void OnClick_qqButtonn()
 	{
 		// Passed straight to the native SkipQQ call; its boolean result is ignored here.
-		string number				=	"10000001";
-		LorroFenAdManager.Instance.SkipQQ(number);
+		LorroFenAdManager.Instance.SkipQQ(LorroFenSdk.QQ_SERVICE);
 	}
 
 	// 邮箱

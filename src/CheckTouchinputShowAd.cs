@@ -41,7 +41,7 @@ public class CheckTouchinputShowAd : MonoBehaviour
 		// requested every 30 seconds.
 		if(_curCheckTime >= CHECK_SHOW_AD_TIME)
 		{
-			LorroFenAdManager.Instance.ShowInterstitial("noaction");
+			LorroFenAdManager.Instance.ShowInterstitial(LorroFenSdk.PAGE_NOACTION);
 
 			_curCheckTime			=	0;
 		}

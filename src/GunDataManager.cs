@@ -32,7 +32,7 @@ public class GunDataManager : MonoBehaviour {
 	void Start () {
 
      
-		LorroFenAdManager.Instance.ShowBanner (48, "main");
+		LorroFenAdManager.Instance.ShowBanner (LorroFenSdk.TOP, LorroFenSdk.PAGE_MAIN);
 	
 		Weapons = FindObjectOfType<PlayerWeapons> ();
 		if(AdsManager.Instance)

@@ -64,7 +64,7 @@ public class LorroFenAdManager : MonoBehaviour
 		// cleared, so repeated focus events without a loss in between request nothing.
 		if (wentToBackground == true && focus == true)
 		{
-			ShowInterstitial("switchin");
+			ShowInterstitial(LorroFenSdk.PAGE_SWITCHIN);
 			wentToBackground = false;
 		}
 	}

@@ -182,7 +182,7 @@ public class UIManager : MonoBehaviour
         if (Name == "LevelSelection")
         {
             Debug.Log("关卡上方展示Banner");
-            LorroFenAdManager.Instance.ShowBanner(48, "main");
+            LorroFenAdManager.Instance.ShowBanner(LorroFenSdk.TOP, LorroFenSdk.PAGE_MAIN);
         }
         // Every other menu is hidden at once. The chosen one fades from its current alpha. An
         // unknown name leaves all menus hidden.
