@@ -38,7 +38,7 @@ public class LorroFenAdManager : MonoBehaviour
 					// AddComponent runs Awake on this new object, but it lives on a fresh
 					// GameObject marked DontDestroyOnLoad, so it survives scene changes.
 					GameObject go = new GameObject("(SingleTon)LorroFenAdManager");
-					_instance = go.AddComponent(typeof(LorroFenAdManager)) as LorroFenAdManager;
+					_instance = go.AddComponent<LorroFenAdManager>();
 					DontDestroyOnLoad(go);
 				}
 			}

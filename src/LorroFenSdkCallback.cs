@@ -42,9 +42,8 @@ public class LorroFenSdkCallback : MonoBehaviour
 
         if (strData.Length == 2 && strData[0].Equals("succ"))
         {
-            String resData = strData[1];
             // Only the text after "succ_" is handed on; failures never reach the caller.
-            LorroFenSdkManager.Instance.InvokeRedeemCallback(resData);
+            LorroFenSdkManager.Instance.InvokeRedeemCallback(strData[1]);
         }
         else
         {
@@ -66,8 +65,7 @@ public class LorroFenSdkCallback : MonoBehaviour
 
         if (strData.Length == 2 && strData[0].Equals("succ"))
         {
-            String resData = strData[1];
-            LorroFenSdkManager.Instance.InvokeCheckPayCallback(resData);
+            LorroFenSdkManager.Instance.InvokeCheckPayCallback(strData[1]);
         }
         else
         {

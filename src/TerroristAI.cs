@@ -190,7 +190,7 @@ public class TerroristAI : MonoBehaviour {
                         // A random positive offset is added to the aim for the visual bullet
                         // effect only. Damage has already been applied without spread.
                         Vector3 newdir = dir + new Vector3(Random.Range(0, 0.25f), Random.Range(0, 0.8f), Random.Range(0, 0.25f));
-                        GameObject effect = Instantiate(BulletEffect, muzzle.transform.position, Quaternion.LookRotation(newdir));
+                        Instantiate(BulletEffect, muzzle.transform.position, Quaternion.LookRotation(newdir));
                     }
                     else
                     {
@@ -214,8 +214,7 @@ public class TerroristAI : MonoBehaviour {
         randomPose += PlayerTarget.position;
         NavMeshHit hit;
         NavMesh.SamplePosition(randomPose, out hit, radius, 1);
-        Vector3 point = hit.position;
-        return point;
+        return hit.position;
     }
 
     private void doReload()

@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using StandIn;
@@ -61,15 +62,7 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T>() where T : Object
 		{
-			return (T)FindObjectOfType(typeof(T));
-		}
-
-		public static Object FindObjectOfType(Type type)
-		{
-			foreach (Component c in Host.Live<Component>())
-				if (type.IsInstanceOfType(c))
-					return c;
-			return null;
+			return Host.Live<T>().FirstOrDefault();
 		}
 
 		public static T[] FindObjectsOfType<T>() where T : Object
@@ -200,12 +193,7 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component
 		{
-			return (T)AddComponent(typeof(T));
-		}
-
-		public Component AddComponent(Type componentType)
-		{
-			return Add(componentType, true);
+			return (T)Add(typeof(T), true);
 		}
 
 		internal Component Add(Type componentType, bool awake)

@@ -121,7 +121,7 @@ namespace lansaLor.Ads
                 {
                     // Falls back to a scene search when Awake has not run yet; this returns null
                     // if no AdsManager exists, and InitializingAds checks for that.
-                    _instance = FindObjectOfType(typeof(AdsManager)) as AdsManager;
+                    _instance = FindObjectOfType<AdsManager>();
                 }
 
                 return _instance;
@@ -176,7 +176,7 @@ namespace lansaLor.Ads
         /// </summary>
         public void ShowDialogueBox(string _title, string _description, string _btnText = "OK", string _btnAction = "Accept")
         {
-            GameObject go = (GameObject)Instantiate(dialogueBoxPrefab);
+            GameObject go = Instantiate(dialogueBoxPrefab);
             // false keeps the prefab's local layout instead of keeping its world position under
             // the canvas; CanvasObj must be set first via setCanvasParent.
             go.transform.SetParent(CanvasObj.transform, false);
@@ -184,7 +184,7 @@ namespace lansaLor.Ads
         }
         public void showLoading(string sceneName)
         {
-            GameObject go = (GameObject)Instantiate(loadingPrefab);
+            GameObject go = Instantiate(loadingPrefab);
             go.transform.SetParent(CanvasObj.transform, false);
             // The loading prefab must carry a LoadingScreen component, or GetComponent returns
             // null and this throws.
