@@ -42,8 +42,9 @@ public class LorroFenSdkCallback : MonoBehaviour
 
         if (strData.Length == 2 && strData[0].Equals("succ"))
         {
+            String resData = strData[1];
             // Only the text after "succ_" is handed on; failures never reach the caller.
-            LorroFenSdkManager.Instance.InvokeRedeemCallback(strData[1]);
+            LorroFenSdkManager.Instance.InvokeRedeemCallback(resData);
         }
         else
         {
@@ -65,7 +66,8 @@ public class LorroFenSdkCallback : MonoBehaviour
 
         if (strData.Length == 2 && strData[0].Equals("succ"))
         {
-            LorroFenSdkManager.Instance.InvokeCheckPayCallback(strData[1]);
+            String resData = strData[1];
+            LorroFenSdkManager.Instance.InvokeCheckPayCallback(resData);
         }
         else
         {

@@ -127,27 +127,27 @@ public class LorroFenSdkManager
 		}
 	}
 
-	public void InvokePayCallback(string result)
+	public void InvokePayCallback(string productID)
 	{
 		if (_onPayCallBack != null)
 		{
-			_onPayCallBack(result);
+			_onPayCallBack(productID);
 		}
 	}
 
-	public void InvokeCheckPayCallback(string result)
+	public void InvokeCheckPayCallback(string productID)
 	{
 		if (_onCheckPayCallBack != null)
 		{
-			_onCheckPayCallBack(result);
+			_onCheckPayCallBack(productID);
 		}
 	}
 
-	public void InvokeRedeemCallback(string result)
+	public void InvokeRedeemCallback(string productID)
 	{
 		if (_onUseRedemptionCodeCallBack != null)
 		{
-			_onUseRedemptionCodeCallBack(result);
+			_onUseRedemptionCodeCallBack(productID);
 		}
 	}
 
